@@ -3,15 +3,14 @@ namespace ClientMessageLogging {
     using System;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
-    using Diagnostics;
 
     internal class MessageLogInspector : IClientMessageInspector {
         public void AfterReceiveReply(ref Message reply, object correlationState) {
-            MessageCapture.LastReply = reply.ToString();
+            Elvetia.Lanvedor.Services.MessageInspector.xmlResponse = reply.ToString();
         }
 
         public Object BeforeSendRequest(ref System.ServiceModel.Channels.Message request, IClientChannel channel) {
-            MessageCapture.LastRequest = request.ToString();
+            Elvetia.Lanvedor.Services.MessageInspector.xmlRequest = request.ToString();
             return null;
         }
     }

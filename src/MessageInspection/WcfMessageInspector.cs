@@ -5,7 +5,6 @@ using System.Security;
 using System.Xml.Serialization;
 using System.Security.Cryptography.X509Certificates;
 using Elvetia.Security;
-using Lanvedor.Signature;
 using static NativeInterop.NativeCrypto;
 
 
@@ -16,12 +15,12 @@ namespace MessageInspection
 
         public void AfterReceiveReply(ref Message o, object ab)
         {
-            MessageLog.LastReply = o.ToString();
+            Elvetia.Lanvedor.Services.MessageInspector.xmlResponse = o.ToString();
         }
 
         public object BeforeSendRequest(ref System.ServiceModel.Channels.Message o, IClientChannel ab)
         {
-            MessageLog.LastRequest = o.ToString();
+            Elvetia.Lanvedor.Services.MessageInspector.xmlRequest = o.ToString();
             return null;
         }
     }

@@ -15,6 +15,11 @@ namespace NativeInterop
         [DllImport("CRYPT32.DLL", SetLastError = true)]
         static internal extern bool CertSetCertificateContextProperty(IntPtr pCertContext, CertPropertyId dwPropId, uint dwFlags, IntPtr pvData);
 
+        // Win32 values (wincrypt.h) of the members the callers use.
+        public enum CryptAcquireContextFlags : uint { Silent = 0x40 }
+        public enum CRYPT_PARAM_TYPES : uint { KeyExchangePin = 32 }
+        public enum CertPropertyId : uint { CryptoProviderHandle = 1 }
+
         public static void ThrowLastWin32ErrorIfFalse(Func<bool> code)
         {
             if (!code())

@@ -1,4 +1,3 @@
-using Eu.Teltaza.MilleCommons.ExceptionManager;
 using log4net;
 using Elvetia.Security;
 using Elvetia.Lanvedor.Services.DocumentRegistryReference;

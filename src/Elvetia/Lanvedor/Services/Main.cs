@@ -1,7 +1,5 @@
 using DAO;
 using DAO.Millewin;
-using Eu.Dedalus.MilleCommons.Contract.Logger;
-using Eu.Dedalus.MilleCommons.Contract.Utils.Exceptions;
 using IllnessCertificate;
 using Elvetia.Lanvedor.Services.INPSReference;
 using Elvetia.Security.SmartcardLibrary;

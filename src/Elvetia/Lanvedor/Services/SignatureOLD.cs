@@ -84,7 +84,7 @@ namespace Elvetia.Lanvedor.Services
             firmato = FirmaFile(xmlPath, certificateName, szErrorBuffer, (int)szErrorBuffer.Length);
             // A null pointer means signing failed. The whole buffer is decoded, so the message may
             // carry trailing NUL characters.
-            if (firmato.ToInt32() == 0)
+            if (firmato == IntPtr.Zero)
             {
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 throw new Exception(Encoding.UTF8.GetString(szErrorBuffer));
@@ -140,7 +140,7 @@ namespace Elvetia.Lanvedor.Services
             // found by the certificate name.
             firmato = FirmaStream(xmlDoc, certificateName, szErrorBuffer, (int)szErrorBuffer.Length);
 
-            if (firmato.ToInt32() == 0)
+            if (firmato == IntPtr.Zero)
             {
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 string errorMessage = Encoding.UTF8.GetString(szErrorBuffer);

@@ -11,7 +11,6 @@
 using DAO;
 using Elvetia.Millewin.Contract;
 using Elvetia.PDS.Contract;
-using Elvetia.Lanvedor.Security;
 using Elvetia.Lanvedor.Services.SubscriptionManagerReference;
 using Elvetia.Security;
 using System;
@@ -24,9 +23,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
-using Eu.Teltaza.MilleCommons.Utility;
+using Eu.Dedalus.MilleCommons.Utility;
 using System.ServiceModel.Security.Tokens;
-using Eu.Teltaza.MilleCommons.Utility.Encrypt;
 using log4net;
 using System.ServiceModel;
 using System.ServiceModel.Description;
@@ -365,7 +363,7 @@ namespace Elvetia.Lanvedor.Services
 
     /// <summary>
     /// Holds an extension that attaches a PIN to a certificate's CryptoAPI private key through
-    /// native calls, each one wrapped in SafeNativeMethods.Execute.
+    /// native calls, each one wrapped in NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse.
     /// </summary>
     static class x509Certificate2Extension2
     {
@@ -394,14 +392,14 @@ namespace Elvetia.Lanvedor.Services
 
                 // Acquires a handle on the same container and provider that hold the key. The
                 // silent flag suppresses any provider UI.
-                SafeNativeMethods.Execute(() => SafeNativeMethods.CryptAcquireContext(ref providerHandle, key.CspKeyContainerInfo.KeyContainerName, key.CspKeyContainerInfo.ProviderName, key.CspKeyContainerInfo.ProviderType, SafeNativeMethods.CryptContextFlags.Silent));
+                NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CryptAcquireContext(ref providerHandle, key.CspKeyContainerInfo.KeyContainerName, key.CspKeyContainerInfo.ProviderName, key.CspKeyContainerInfo.ProviderType, NativeInterop.NativeCrypto.CryptAcquireContextFlags.Silent));
 
                 // Sets the PIN as the key-exchange PIN on that handle.
-                SafeNativeMethods.Execute(() => SafeNativeMethods.CryptSetProvParam(providerHandle, SafeNativeMethods.CryptParameter.KeyExchangePin, pinBuffer, 0));
+                NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CryptSetProvParam(providerHandle, NativeInterop.NativeCrypto.CRYPT_PARAM_TYPES.KeyExchangePin, pinBuffer, 0));
 
                 // Attaching the handle to the certificate context makes later private-key
                 // operations on this certificate go through the provider that now holds the PIN.
-                SafeNativeMethods.Execute(() => SafeNativeMethods.CertSetCertificateContextProperty(certificate.Handle, SafeNativeMethods.CertificateProperty.CryptoProviderHandle, 0, providerHandle));
+                NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CertSetCertificateContextProperty(certificate.Handle, NativeInterop.NativeCrypto.CertPropertyId.CryptoProviderHandle, 0, providerHandle));
 
             }
             catch (Exception)

@@ -19,9 +19,9 @@ namespace Elvetia.Lanvedor.Services
 				IntPtr provider_handle = IntPtr.Zero;
 				byte[] pin_buffer = Encoding.ASCII.GetBytes(pin);
 
-				SafeNativeMethods.Execute(() => SafeNativeMethods.CryptAcquireContext(ref provider_handle, key.CspKeyContainerInfo.KeyContainerName, key.CspKeyContainerInfo.ProviderName, key.CspKeyContainerInfo.ProviderType, SafeNativeMethods.CryptContextFlags.Silent));
-				SafeNativeMethods.Execute(() => SafeNativeMethods.CryptSetProvParam(provider_handle, SafeNativeMethods.CryptParameter.KeyExchangePin, pin_buffer, 0));
-				SafeNativeMethods.Execute(() => SafeNativeMethods.CertSetCertificateContextProperty(certificate.Handle, SafeNativeMethods.CertificateProperty.CryptoProviderHandle, 0, provider_handle));
+				NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CryptAcquireContext(ref provider_handle, key.CspKeyContainerInfo.KeyContainerName, key.CspKeyContainerInfo.ProviderName, key.CspKeyContainerInfo.ProviderType, NativeInterop.NativeCrypto.CryptAcquireContextFlags.Silent));
+				NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CryptSetProvParam(provider_handle, NativeInterop.NativeCrypto.CRYPT_PARAM_TYPES.KeyExchangePin, pin_buffer, 0));
+				NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CertSetCertificateContextProperty(certificate.Handle, NativeInterop.NativeCrypto.CertPropertyId.CryptoProviderHandle, 0, provider_handle));
 			}
 			catch (Exception)
 			{
