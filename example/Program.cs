@@ -11,6 +11,9 @@ namespace Elvetia.Lanvedor.Services.Example
     static class Program
     {
         static readonly LanvedorPDS pds = new LanvedorPDS();
+        static Services.Main main; // the host's Main, created after login
+
+        static Services.Main Servizi { get { return main ?? (main = new Services.Main()); } }
 
         static void Main()
         {
@@ -41,6 +44,30 @@ namespace Elvetia.Lanvedor.Services.Example
                 case "endpoint":
                     Services.Main.CodiceASL = a[1];
                     return Utility.GetServerName() + "\n" + Utility.GetAslForEndpoint(a[1]) + "\n" + Utility.GetSecurityX509URI(a[1]) + "\n" + Utility.GetUrlEndpoint(a[2]);
+                case "login": return pds.Login(a[1], a[2], a[3], a.Length > 4 ? a[4] : null);
+                case "authcert": return pds.GetAuthenticationCertificate()?.Subject;
+                case "signcert": return pds.GetSignatureCertificate()?.Subject;
+                case "sign": return (main ?? (main = new Services.Main())).SignDocument(File.ReadAllText(a[1]), pds.GetSignatureCertificate(), a[2], a.Length > 3 ? a[3] : null);
+                case "certserial": return Utility.GetCertificateWithSerialNumber(a[1])?.Subject;
+                case "signfile": return SignatureOLD.SignFile(a[1], pds.GetSignatureCertificate());
+                case "signstring": return SignatureOLD.SignString(string.Join(" ", a, 1, a.Length - 1), pds.GetSignatureCertificate());
+                case "cda": return Utility.GetXmlDiProgetto(a[1], new Elvetia.Millewin.Contract.MillewinStandIn(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prescrizioni")));
+                case "sslcert": return Utility.GetSSLCertificate();
+                case "paziente":
+                    var p = Servizi.patientIdentityService.identifyPatient(a[1]);
+                    return p == null ? null : string.Join(" | ", p.CodiceFiscale, p.Cognome, p.Nome, p.DataNascita.ToString("yyyy-MM-dd"), p.LuogoNascita, p.Sesso, p.Indirizzo);
+                case "codregionale": return Servizi.personnelManagementService.GetCodiceRegionale(a[1]);
+                case "presaincarico": return Servizi.personnelManagementService.SaveOwnResponsabilityOperator(File.ReadAllBytes(a[1]));
+                case "notifiche":
+                    var messaggi = Servizi.notificationBroker.GetNotification(new NotificationBrokerReference.NotificationRequest { SubscriberID = a[1] });
+                    return messaggi == null ? null : string.Join("\n", Array.ConvertAll(messaggi, m => m.MessageID + " " + m.Status + " " + m.Body));
+                case "deleghe":
+                    var deleghe = Servizi.subscriptionManager.GetSubscriptions(a[1]);
+                    return deleghe == null ? null : string.Join("\n", Array.ConvertAll(deleghe, d => d.URN));
+                case "gatedebug":
+                    string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "host.settings");
+                    File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), "(?m)^IsGateDebugging=.*$", "IsGateDebugging=" + (a[1] == "on")));
+                    return "IsGateDebugging=" + (a[1] == "on") + " (log/Lanvedor/)";
                 default: return "verbo sconosciuto: " + verb;
             }
         }

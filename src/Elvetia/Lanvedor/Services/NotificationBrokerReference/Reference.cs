@@ -1,6 +1,7 @@
 namespace Elvetia.Lanvedor.Services.NotificationBrokerReference {
     [global::System.Runtime.Serialization.DataContractAttribute(Name="NotificationRequest", Namespace="urn:medir:business:notificationbroker:service:1.0")]
     public partial class NotificationRequest {
+        [global::System.Runtime.Serialization.DataMemberAttribute(IsRequired=true)] public string SubscriberID;
     }
 
     [global::System.Runtime.Serialization.DataContractAttribute(Name="NotificationResponse", Namespace="urn:medir:business:notificationbroker:service:1.0")]
@@ -10,6 +11,9 @@ namespace Elvetia.Lanvedor.Services.NotificationBrokerReference {
 
     [global::System.Runtime.Serialization.DataContractAttribute(Name="NotificationMessage", Namespace="urn:medir:business:notificationbroker:service:1.0")]
     public partial class NotificationMessage {
+        [global::System.Runtime.Serialization.DataMemberAttribute()] public string MessageID;
+        [global::System.Runtime.Serialization.DataMemberAttribute()] public string Body;
+        [global::System.Runtime.Serialization.DataMemberAttribute()] public NotificationMessageStatus Status;
     }
 
     [global::System.Runtime.Serialization.DataContractAttribute(Name="ExpirationFaultException", Namespace="urn:medir:business:notificationbroker:service:1.0")]
