@@ -68,6 +68,20 @@ namespace Elvetia.Lanvedor.Services.Example
                     string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "host.settings");
                     File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), "(?m)^IsGateDebugging=.*$", "IsGateDebugging=" + (a[1] == "on")));
                     return "IsGateDebugging=" + (a[1] == "on") + " (log/Lanvedor/)";
+                case "malattia": return pds.inviaMalattia(a[1], File.ReadAllText(a[2]));
+                case "annullamalattia": return pds.annullaMalattia(a[1], File.ReadAllText(a[2]));
+                case "carica": return Servizi.documentRepositoryService.provideDocument(File.ReadAllBytes(a[1]));
+                case "registraprescrizione": return Scenari.RegistraPrescrizione(string.Join(" ", a, 1, a.Length - 1), null, Servizi);
+                case "scarica":
+                    return Documenti.Testo(a.Length > 3 && a[3] == "paziente" ? Servizi.documentRepositoryService.retrieveDocumentWithPatientCertificate(a[1], a[2])
+                        : Servizi.documentRepositoryService.retrieveDocument(a[1], a[2]), a[1]);
+                case "cerca":
+                    var documenti = a.Length > 2 && a[2] == "paziente" ? Servizi.documentRegistryService.GetMetaDataClinicalDocumentsWithPatientCertificate(Documenti.Query(a[1]))
+                        : Servizi.documentRegistryService.GetMetaDataClinicalDocuments(Documenti.Query(a[1]));
+                    return string.Join("\n", documenti);
+                case "localizza": return Servizi.documentRegistryService.LocateDocument(a[1]);
+                case "metadati": return Documenti.Testo(Servizi.documentRegistryService.GetMetaDataClinicalDocument(a[1]));
+                case "registro": return Documenti.Registro(a, pds.GetAuthenticationCertificate());
                 default: return "verbo sconosciuto: " + verb;
             }
         }

@@ -1,7 +1,8 @@
 // Stand-in for the regional health gateway (a server that can't be had here): one process on this machine
 // serving the operations that the library calls, on its own data files (gateway-data/). It listens on the
 // client endpoints of Lanvedor.config, with _ASLX replaced by each ASL in gateway-data/asl.txt, over the
-// message security that Mono carries (mutual certificate, gateway.p12). Its token service is not rebuilt.
+// message security that Mono carries (mutual certificate, gateway.p12), and plainly at <address>/paziente for
+// the calls that add the patient's token, which Mono can't send (README). Its token service is not rebuilt.
 using System;
 using System.IO;
 using System.Linq;
@@ -30,6 +31,9 @@ namespace Gateway
                 ("PersonnelManagementServiceGateway", new PersonnelService(), typeof(IPersonnelGateway)),
                 ("NotificationBrokerPort", new NotificationService(), typeof(Elvetia.Lanvedor.Services.NotificationBrokerReference.INotificationBroker)),
                 ("SubscriptionManagerPort", new SubscriptionService(), typeof(Elvetia.Lanvedor.Services.SubscriptionManagerReference.ISubscriptionManager)),
+                ("DocumentRepositoryPort", new RepositoryService(), typeof(Elvetia.Lanvedor.Services.DocumentRepositoryReference.DocumentRepositoryPortType)),
+                ("DocumentRegistryPort", new RegistryService(), typeof(Elvetia.Lanvedor.Services.DocumentRegistryReference.DocumentRegistryPortType)),
+                ("CertificatoPort", new InpsService(), typeof(Elvetia.Lanvedor.Services.INPSReference.SARBrokerINPSPortType)),
             };
             XElement client = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config")).Root.Element("system.serviceModel").Element("client");
             var certificato = new X509Certificate2(Dati("gateway.p12"), "gateway");
@@ -38,6 +42,8 @@ namespace Gateway
                 {
                     string indirizzo = (string)client.Elements("endpoint").Single(e => (string)e.Attribute("name") == s.endpoint).Attribute("address");
                     var host = new ServiceHost(s.istanza, new Uri(indirizzo.Replace("_ASLX", asl.Trim())));
+                    // The plain endpoint first: Mono hands a request to the first endpoint whose address its own begins with.
+                    host.AddServiceEndpoint(s.contratto, new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, Encoding.UTF8), new HttpTransportBindingElement()), "paziente");
                     host.AddServiceEndpoint(s.contratto, new CustomBinding(SecurityBindingElement.CreateMutualCertificateBindingElement(),
                         new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, Encoding.UTF8), new HttpTransportBindingElement()), "");
                     host.Description.Behaviors.Remove<ServiceCredentials>();

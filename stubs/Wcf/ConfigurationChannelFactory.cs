@@ -5,7 +5,8 @@
 // can't carry secure conversation over an issued token, so CreateChannel carries the call over mutual-
 // certificate message security, with the client certificate and the scoped gateway certificate; with a
 // supporting token added (the patient's certificate, which Mono can't send beside the client's) it
-// carries the call plainly. The token service, a sign-in service, is not rebuilt.
+// carries the call plainly, to the gateway's plain endpoint at the address + "/paziente". The token
+// service, a sign-in service, is not rebuilt.
 using System.Linq;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -68,10 +69,11 @@ namespace System.ServiceModel.Configuration
         {
             var security = ((CustomBinding)Endpoint.Binding).Elements.Find<SecurityBindingElement>();
             var text = new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, Encoding.UTF8);
-            Binding binding = security.EndpointSupportingTokenParameters.SignedEndorsing.Count > 0
+            bool paziente = security.EndpointSupportingTokenParameters.SignedEndorsing.Count > 0;
+            Binding binding = paziente
                 ? new CustomBinding(text, new HttpTransportBindingElement())
                 : new CustomBinding(SecurityBindingElement.CreateMutualCertificateBindingElement(), text, new HttpTransportBindingElement());
-            carrier = new ChannelFactory<TChannel>(binding, Endpoint.Address);
+            carrier = new ChannelFactory<TChannel>(binding, paziente ? new EndpointAddress(Endpoint.Address.Uri + "/paziente") : Endpoint.Address);
             carrier.Endpoint.Behaviors.Remove<ClientCredentials>();
             foreach (IEndpointBehavior behavior in Endpoint.Behaviors)
                 carrier.Endpoint.Behaviors.Add(behavior);

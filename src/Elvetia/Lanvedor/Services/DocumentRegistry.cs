@@ -350,8 +350,7 @@ namespace Elvetia.Lanvedor.Services
 
         /// <summary>
         /// Returns the AdhocQueryResponse for one document, or null if the service sends no
-        /// response object. The file name is lower-case here, which only matches Lanvedor.config on
-        /// a case-insensitive file system.
+        /// response object.
         /// </summary>
         public AdhocQueryResponse GetMetaDataClinicalDocument(string locateDocument)
         {
@@ -360,7 +359,7 @@ namespace Elvetia.Lanvedor.Services
 
             System.Configuration.Configuration je
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\lanvedor.config" },
+                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\Lanvedor.config" },
                     ConfigurationUserLevel.None
                     );
 

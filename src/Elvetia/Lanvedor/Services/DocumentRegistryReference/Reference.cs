@@ -1,15 +1,25 @@
 namespace Elvetia.Lanvedor.Services.DocumentRegistryReference {
     [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:query:3.0")]
     public partial class QueryRequestType {
+        [global::System.Xml.Serialization.XmlElementAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:rim:3.0", Order=0)] public AdhocQueryType AdhocQuery;
+    }
+
+    // The query's parameters are its Slots (e.g. $XDSDocumentEntryPatientId).
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:rim:3.0")]
+    public partial class AdhocQueryType : RegistryObjectType {
     }
 
     [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:lcm:3.0", AnonymousType=true)]
     [global::System.Xml.Serialization.XmlRootAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:lcm:3.0", IsNullable=false)]
     public partial class SubmitObjectsRequest {
+        [global::System.Xml.Serialization.XmlArrayAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:rim:3.0", Order=0)]
+        [global::System.Xml.Serialization.XmlArrayItemAttribute("ExtrinsicObject", IsNullable=false)]
+        public RegistryObjectType[] RegistryObjectList;
     }
 
     [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:rs:3.0")]
     public partial class RegistryResponseType {
+        [global::System.Xml.Serialization.XmlAttributeAttribute()] public string status;
     }
 
     [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:oasis:names:tc:ebxml-regrep:xsd:query:3.0", AnonymousType=true)]
