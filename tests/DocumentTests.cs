@@ -27,10 +27,12 @@ namespace Elvetia.Lanvedor.Services.Tests
         static QueryRequestType Query(string cf) { return new QueryRequestType { AdhocQuery = new AdhocQueryType { Slot = new[] { Slot("$XDSDocumentEntryPatientId", cf) } } }; }
 
         [Fact]
-        public void RegistraPrescrizione_UploadsThePathsBytes()
+        public void RegistraPrescrizione_UploadsTheFilesTextInUtf16()
         {
-            string id = Scenari.RegistraPrescrizione("ricetta.xml", "RSSMRA70A01H501U", main);
-            Assert.Equal(Encoding.Unicode.GetBytes("ricetta.xml"), main.documentRepositoryService.retrieveDocument(id, Repository));
+            string ricetta = Path.Combine(Path.GetTempPath(), "ricetta-test.xml"), testo = "<ricetta><farmaco>Amoxicillina</farmaco></ricetta>";
+            File.WriteAllText(ricetta, testo);
+            string id = Scenari.RegistraPrescrizione(ricetta, "RSSMRA70A01H501U", main);
+            Assert.Equal(Encoding.Unicode.GetBytes(testo), main.documentRepositoryService.retrieveDocument(id, Repository));
         }
 
         [Fact]

@@ -17,10 +17,8 @@ namespace Elvetia.Lanvedor.Services
         /// <returns>identificativo prescrizione</returns>
         public static string RegistraPrescrizione(string xmlPath, string curMedico, Main lanvedorMain)
         {
-            // The bytes sent are the UTF-16 encoding of the xmlPath string itself, not the
-            // contents of a file at that path.
             var documentRepository = new DocumentRepository(lanvedorMain);
-            return documentRepository.provideDocument(System.Text.Encoding.Unicode.GetBytes(xmlPath));
+            return documentRepository.provideDocument(System.Text.Encoding.Unicode.GetBytes(File.ReadAllText(xmlPath)));
         }
     }
 }
