@@ -47,7 +47,7 @@ namespace Elvetia.Lanvedor.Services.Example
                 case "login": return pds.Login(a[1], a[2], a[3], a.Length > 4 ? a[4] : null);
                 case "authcert": return pds.GetAuthenticationCertificate()?.Subject;
                 case "signcert": return pds.GetSignatureCertificate()?.Subject;
-                case "sign": return (main ?? (main = new Services.Main())).SignDocument(File.ReadAllText(a[1]), pds.GetSignatureCertificate(), a[2], a.Length > 3 ? a[3] : null);
+                case "sign": return Servizi.SignDocument(File.ReadAllText(a[1]), pds.GetSignatureCertificate(), a[2], a.Length > 3 ? a[3] : null);
                 case "certserial": return Utility.GetCertificateWithSerialNumber(a[1])?.Subject;
                 case "signfile": return SignatureOLD.SignFile(a[1], pds.GetSignatureCertificate());
                 case "signstring": return SignatureOLD.SignString(string.Join(" ", a, 1, a.Length - 1), pds.GetSignatureCertificate());

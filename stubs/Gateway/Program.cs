@@ -23,6 +23,13 @@ namespace Gateway
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gateway-data", file);
         }
 
+        /// <summary>The element of the data file whose CodiceFiscale is codiceFiscale (any case), or null.</summary>
+        internal static XElement Persona(string file, string codiceFiscale)
+        {
+            return XDocument.Load(Dati(file)).Root.Elements()
+                .FirstOrDefault(e => string.Equals((string)e.Attribute("CodiceFiscale"), codiceFiscale, StringComparison.OrdinalIgnoreCase));
+        }
+
         static void Main()
         {
             var servizi = new (string endpoint, object istanza, Type contratto)[]

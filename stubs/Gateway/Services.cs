@@ -16,8 +16,7 @@ namespace Gateway
     {
         public IdentifyPatientResponse IdentifyPatient(IdentifyPatientRequest request)
         {
-            XElement p = XDocument.Load(Program.Dati("pazienti.xml")).Root.Elements()
-                .FirstOrDefault(e => string.Equals((string)e.Attribute("CodiceFiscale"), request.codiceFiscale, StringComparison.OrdinalIgnoreCase));
+            XElement p = Program.Persona("pazienti.xml", request.codiceFiscale);
             return new IdentifyPatientResponse
             {
                 IdentifyPatientResult = p == null ? null : new Patient
@@ -50,8 +49,7 @@ namespace Gateway
 
         public IdentifyPersonnelResponse IdentifyPersonnel(IdentifyPersonnelRequest request)
         {
-            XElement p = XDocument.Load(Program.Dati("personale.xml")).Root.Elements()
-                .FirstOrDefault(e => string.Equals((string)e.Attribute("CodiceFiscale"), request.codiceFiscale, StringComparison.OrdinalIgnoreCase));
+            XElement p = Program.Persona("personale.xml", request.codiceFiscale);
             return new IdentifyPersonnelResponse { IdentifyPersonnelResult = p == null ? null : new Personnel { OID = (string)p.Attribute("OID") } };
         }
 
