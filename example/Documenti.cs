@@ -45,7 +45,7 @@ namespace Elvetia.Lanvedor.Services.Example
         /// </summary>
         internal static string Registro(string[] a, X509Certificate2 card)
         {
-            string indirizzo = Utility.GetUrlEndpoint((string)XDocument.Load("Lanvedor.config").Descendants("endpoint").Single(e => (string)e.Attribute("name") == "DocumentRegistryPort").Attribute("address"));
+            string indirizzo = Utility.GetUrlEndpoint((string)XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config")).Descendants("endpoint").Single(e => (string)e.Attribute("name") == "DocumentRegistryPort").Attribute("address"));
             var client = new DocumentRegistryPortTypeClient(new CustomBinding(SecurityBindingElement.CreateMutualCertificateBindingElement(),
                 new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, Encoding.UTF8), new HttpTransportBindingElement()), new EndpointAddress(indirizzo));
             client.ClientCredentials.ClientCertificate.Certificate = card;

@@ -44,6 +44,15 @@ namespace Elvetia.Lanvedor.Services.Tests
             Assert.Equal(documento, main.documentRepositoryService.retrieveDocumentWithPatientCertificate(id, Repository));
         }
 
+        /// <summary>WCF clones the credentials for each channel factory.</summary>
+        [Fact]
+        public void PatientClientCredentials_CloneKeepsThePatientCertificate()
+        {
+            var paziente = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "card", "cie.p12"), "12345678");
+            var copia = (PatientClientCredentials)new PatientClientCredentials { PatientCertificate = paziente }.Clone();
+            Assert.Same(paziente, copia.PatientCertificate);
+        }
+
         [Fact]
         public void RetrieveDocument_UnknownIdGivesAFault()
         {

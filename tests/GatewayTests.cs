@@ -54,6 +54,11 @@ namespace Elvetia.Lanvedor.Services.Tests
         {
             Assert.Equal("2.16.840.1.113883.2.9.2.170.4.1.1234567", main.personnelManagementService.GetCodiceRegionale("RSSMRA70A01H501U"));
             Assert.Null(main.personnelManagementService.GetCodiceRegionale("XXXXXX00X00X000X"));
+            // Lanvedor.config is read from the application folder while the current directory is another, which holds cert/.
+            string altrove = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "cert")).Parent.FullName;
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cert", "2015fse.cer"), Path.Combine(altrove, "cert", "2015fse.cer"));
+            Environment.CurrentDirectory = altrove;
+            Assert.Equal("2.16.840.1.113883.2.9.2.170.4.1.1234567", main.personnelManagementService.GetCodiceRegionale("RSSMRA70A01H501U"));
         }
 
         [Fact]

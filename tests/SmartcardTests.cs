@@ -35,6 +35,17 @@ namespace Elvetia.Lanvedor.Services.Tests
             Assert.Equal(Carta("sign").Thumbprint, Main.CertificatoDiFirma.Thumbprint);
         }
 
+        /// <summary>A host may read the card before it creates a Main: a fresh AppDomain has none.</summary>
+        [Fact]
+        public void InizializzaLanvedorServices_ReadsTheCardBeforeAnyMain()
+        {
+            AppDomain dominio = AppDomain.CreateDomain("senza Main", null, AppDomain.CurrentDomain.SetupInformation);
+            try { dominio.DoCallBack(LeggiCarta); }
+            finally { AppDomain.Unload(dominio); }
+        }
+
+        static void LeggiCarta() { Assert.Equal("", Main.InizializzaLanvedorServices(CF, "1007", false, PIN)); }
+
         [Fact]
         public void GetAuthenticationCertificate_NullBeforeLoginThenTheCards()
         {

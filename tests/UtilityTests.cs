@@ -22,6 +22,9 @@ namespace Elvetia.Lanvedor.Services.Tests
             char altro = iud[3] == 'a' ? 'b' : 'a';
             Assert.False(GestioneIUD.checkValidity(iud.Substring(0, 3) + altro + iud.Substring(4)));
             Assert.Throws<FormatException>(() => new LanvedorPDS().GetIUD("12a4"));
+            // An operator code past 61^7 makes the code longer; a code under 16 characters is not valid.
+            Assert.Equal(17, new LanvedorPDS().GetIUD("99999999999999").Length);
+            Assert.False(GestioneIUD.checkValidity(iud.Substring(0, 14) + iud[15]));
         }
 
         [Fact]

@@ -63,11 +63,10 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            // The endpoint and binding are read from Lanvedor.config in the current working
-            // directory, not the application folder, so the working directory must point there.
+            // The endpoint and binding are read from Lanvedor.config in the application folder.
             System.Configuration.Configuration je
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\Lanvedor.config" },
+                    new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
@@ -169,7 +168,7 @@ namespace Elvetia.Lanvedor.Services
                         {
                             //La disponibilità di questa info è legata al ruolo dell'utente e dunque se nel medicare il documento viene oscurato
                             //tramite il ruolo medico non sarà possibile leggere la IGUUD, con ruolo amministrativo si
-                            string oscurato = new string('*', registryObjectType.ExternalIdentifier[1].value.Length);
+                            string oscurato = new string('*', registryObjectType.ExternalIdentifier[1].value?.Length ?? 0);
                             // When the value is all asterisks, the role cannot see it and the
                             // document is treated as having no IGUUID. For example, "*****" is
                             // skipped.
@@ -288,7 +287,7 @@ namespace Elvetia.Lanvedor.Services
 
             System.Configuration.Configuration je
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\Lanvedor.config" },
+                    new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
@@ -359,7 +358,7 @@ namespace Elvetia.Lanvedor.Services
 
             System.Configuration.Configuration je
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\Lanvedor.config" },
+                    new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 

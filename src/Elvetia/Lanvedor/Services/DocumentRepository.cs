@@ -43,10 +43,10 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            // Lanvedor.config is resolved against the current working directory.
+            // Lanvedor.config is resolved against the application folder.
             System.Configuration.Configuration je
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\Lanvedor.config" },
+                    new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
@@ -132,7 +132,7 @@ namespace Elvetia.Lanvedor.Services
 
             System.Configuration.Configuration je
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap { ExeConfigFilename = System.Environment.CurrentDirectory + "\\Lanvedor.config" },
+                    new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 

@@ -88,7 +88,8 @@ namespace Elvetia.Lanvedor.Services
 
         /// <summary>
         /// Recomputes the check character over every character except the last one and compares it
-        /// with position 15. The code is therefore assumed to be exactly 16 characters long.
+        /// with the last one. A code shorter than 16 characters, or with a character outside the
+        /// alphabet, is not valid.
         /// </summary>
         public static bool checkValidity(string iud)
         {
@@ -101,15 +102,16 @@ namespace Elvetia.Lanvedor.Services
 
             while (i < lunghezza)
             {
-                // A character outside the alphabet has IndexOf -1, which lowers the sum instead of
-                // failing.
-                sommaCC += caratteriAmmessi.IndexOf(iud.Substring(i++, 1));
+                var indice = caratteriAmmessi.IndexOf(iud.Substring(i++, 1));
+                if (indice < 0)
+                    return false;
+                sommaCC += indice;
             }
 
             var controlCode = caratteriAmmessi.Substring((int)(((long)sommaCC) % caratteriAmmessi.Length), 1);
 
 
-            return controlCode == iud.Substring(15, 1);
+            return iud.Length >= 16 && controlCode == iud.Substring(lunghezza, 1);
 
         }
 

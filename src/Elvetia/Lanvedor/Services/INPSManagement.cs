@@ -33,10 +33,8 @@ namespace Elvetia.Lanvedor.Services
       // This is also process-wide. It limits outgoing connections to TLS 1.0, 1.1 and 1.2.
       System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
-      // The endpoint configuration is read from Lanvedor.config in the current working directory,
-      // not in the executable's folder. If the process starts from another directory, the file is
-      // not found.
-      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = Environment.CurrentDirectory + @"\Lanvedor.config" }, System.Configuration.ConfigurationUserLevel.None);
+      // The endpoint configuration is read from Lanvedor.config in the application folder.
+      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
       using (System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType> inpsHandler = new System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType>("CertificatoPort", config, null))
       {
         inpsHandler.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
@@ -127,7 +125,7 @@ namespace Elvetia.Lanvedor.Services
 
       System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
-      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = Environment.CurrentDirectory + @"\Lanvedor.config" }, System.Configuration.ConfigurationUserLevel.None);
+      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
       using (System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType> inpsHandler = new System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType>("CertificatoPort", config, null))
       {
         inpsHandler.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;

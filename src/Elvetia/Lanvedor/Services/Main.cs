@@ -20,7 +20,7 @@ namespace Elvetia.Lanvedor.Services
     public static string CodiceASL { get; set; }
     internal static string PinCertificatoSmartCard { get; set; }
 
-    private static log4net.ILog Logger = null;
+    private static log4net.ILog Logger = log4net.LogManager.GetLogger(typeof(Main));
     private static SmartcardManager scm = null;
 
     #region Properties
@@ -66,8 +66,8 @@ namespace Elvetia.Lanvedor.Services
     public static X509Certificate2 CertificatoDiFirma { get; set; }
 
     /// <summary>
-    /// Logger is static and set only by the constructor. If no Main has been created yet, the Debug
-    /// call throws NullReferenceException, which the catch block then cannot log either.
+    /// Logger is static. Until a Main has been created it is the default repository's logger, which
+    /// the LanvedorMedir configuration does not write.
     /// </summary>
     public static string InizializzaLanvedorServices(string codiceFiscaleOperatore, string codiceASL, bool caricaAncheCertificatoDiFirma, string PinCertificato = null, string SerialNumberCertificato = null)
     {
@@ -134,7 +134,7 @@ namespace Elvetia.Lanvedor.Services
   {
     /// <summary>
     /// A named 10000-byte shared map. BinaryWriter prefixes the string with its length, so longer
-    /// data does not fit; in that case the write throws and the error is swallowed.
+    /// data does not fit; in that case the write throws to the caller.
     /// </summary>
     private MemoryMappedFile mmf;
 
@@ -158,6 +158,7 @@ namespace Elvetia.Lanvedor.Services
       }
       catch (Exception)
       {
+        throw;
       }
     }
 

@@ -36,7 +36,7 @@ namespace Elvetia.Lanvedor.Services
       // Process-wide setting, shared with all other services in this library.
       ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
-      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = Environment.CurrentDirectory + @"\Lanvedor.config" }, System.Configuration.ConfigurationUserLevel.None);
+      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
       // The variable name is inherited, but this factory is for the notification broker endpoint.
       using (ConfigurationChannelFactory<INotificationBroker> inpsHandler = new ConfigurationChannelFactory<INotificationBroker>("NotificationBrokerPort", config, null))
       {

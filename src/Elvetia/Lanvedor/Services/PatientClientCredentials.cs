@@ -18,12 +18,12 @@ namespace Elvetia.Lanvedor.Services
     }
 
     /// <summary>
-    /// The copy constructor does not copy PatientCertificate, so clones lose it unless it is set
-    /// again.
+    /// The copy constructor carries PatientCertificate into the clone.
     /// </summary>
     protected PatientClientCredentials(PatientClientCredentials other)
       : base(other)
     {
+      PatientCertificate = other.PatientCertificate;
     }
 
     public X509Certificate2 PatientCertificate { get; set; }

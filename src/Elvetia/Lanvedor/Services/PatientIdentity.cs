@@ -44,9 +44,9 @@ namespace Elvetia.Lanvedor.Services
 
       ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
-      // Configuration is read from the current directory, just as for the INPS and notification
+      // Configuration is read from the application folder, just as for the INPS and notification
       // calls.
-      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = Environment.CurrentDirectory + @"\Lanvedor.config" }, System.Configuration.ConfigurationUserLevel.None);
+      System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
       using (ConfigurationChannelFactory<PatientManagementGateway> identityManager = new ConfigurationChannelFactory<PatientManagementGateway>("PatientIdentityServiceGateway", config, null))
       {
         identityManager.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;

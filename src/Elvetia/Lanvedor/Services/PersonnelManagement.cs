@@ -49,10 +49,9 @@ namespace Elvetia.Lanvedor.Services
             Logger.Debug("Inizio GetCodiceRegionale.");
 
             ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-            // The path comes from the current directory, not the application base. The signing
-            // calls change the current directory while they run, so a lookup made then would
-            // search under SignDll.
-            string nameConfigurationFile = Environment.CurrentDirectory + "\\Lanvedor.config";
+            // The path comes from the application base, not the current directory, which the
+            // signing calls change while they run.
+            string nameConfigurationFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config");
             fileMap.ExeConfigFilename = nameConfigurationFile;
             Configuration config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 
@@ -156,8 +155,8 @@ namespace Elvetia.Lanvedor.Services
                     | System.Net.SecurityProtocolType.Tls12;
 
             ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-            // Lanvedor.config is resolved against the current directory, as in GetCodiceRegionale.
-            string nameConfigurationFile = Environment.CurrentDirectory + "\\Lanvedor.config";
+            // Lanvedor.config is resolved against the application base, as in GetCodiceRegionale.
+            string nameConfigurationFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config");
             fileMap.ExeConfigFilename = nameConfigurationFile;
             Configuration config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 

@@ -113,8 +113,7 @@ namespace Elvetia.Lanvedor.Services
             
             Byte[] szErrorBuffer = new Byte[4096];
             
-            // Same directory switch as SignFile. Lanvedor.config lookups made meanwhile would
-            // resolve under SignDll.
+            // Same directory switch as SignFile.
             Environment.CurrentDirectory = Path.Combine(Environment.CurrentDirectory, "SignDll");
             
             Logger.Debug("SignString - CurrentDirectory: " + Environment.CurrentDirectory);

@@ -52,9 +52,8 @@ namespace Elvetia.Lanvedor.Services
                     | System.Net.SecurityProtocolType.Tls12;
 
             ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-            // Lanvedor.config is read from the current directory, so it must not be called while a
-            // signing call has switched it.
-            string nameConfigurationFile = Environment.CurrentDirectory + "\\Lanvedor.config";
+            // Lanvedor.config is read from the application folder, whatever the current directory.
+            string nameConfigurationFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config");
             fileMap.ExeConfigFilename = nameConfigurationFile;
             Configuration config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 

@@ -45,9 +45,10 @@ namespace Elvetia.Lanvedor.Services
 
         public static void InserisciIUD(String path, String codiceOperatore)
         {
-            // The id is inserted only when a generated IUD passes the validity check; otherwise
+            // The id is inserted only when the generated IUD passes the validity check; otherwise
             // the file is left untouched.
-            if (GestioneIUD.checkValidity(GestioneIUD.GeneraIUD(codiceOperatore)))
+            string iud = GestioneIUD.GeneraIUD(codiceOperatore);
+            if (GestioneIUD.checkValidity(iud))
             {
                 XmlDocument xd = new XmlDocument();
                 xd.Load(path);
@@ -55,7 +56,7 @@ namespace Elvetia.Lanvedor.Services
                 // ClinicalDocument namespace instead of being serialized with an empty xmlns.
                 XmlElement xe = xd.CreateElement("id", "urn:hl7-org:v3");
                 xe.SetAttribute("root", "2.16.840.1.113883.2.9.4.3.6");
-                xe.SetAttribute("extension", GestioneIUD.GeneraIUD(codiceOperatore));
+                xe.SetAttribute("extension", iud);
                 xe.SetAttribute("assigningAuthorityName", "Regione Lanvedor");
 
                 // GetElementsByTagName matches the qualified name, so the elements must be
@@ -386,8 +387,9 @@ namespace Elvetia.Lanvedor.Services
                 // here.
                 RSACryptoServiceProvider key = (RSACryptoServiceProvider)certificate.PrivateKey;
                 IntPtr providerHandle = IntPtr.Zero;
-                // The PIN is encoded as ASCII, so any non-ASCII character becomes a question mark.
-                byte[] pinBuffer = System.Text.Encoding.ASCII.GetBytes(pin);
+                // The PIN is encoded as ASCII, so any non-ASCII character becomes a question mark,
+                // and ends with the NUL that the provider reads it up to.
+                byte[] pinBuffer = System.Text.Encoding.ASCII.GetBytes(pin + "\0");
 
 
                 // Acquires a handle on the same container and provider that hold the key. The

@@ -17,7 +17,7 @@ namespace Elvetia.Lanvedor.Services
 
 				RSACryptoServiceProvider key = (RSACryptoServiceProvider)certificate.PrivateKey;
 				IntPtr provider_handle = IntPtr.Zero;
-				byte[] pin_buffer = Encoding.ASCII.GetBytes(pin);
+				byte[] pin_buffer = Encoding.ASCII.GetBytes(pin + "\0");
 
 				NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CryptAcquireContext(ref provider_handle, key.CspKeyContainerInfo.KeyContainerName, key.CspKeyContainerInfo.ProviderName, key.CspKeyContainerInfo.ProviderType, NativeInterop.NativeCrypto.CryptAcquireContextFlags.Silent));
 				NativeInterop.NativeCrypto.ThrowLastWin32ErrorIfFalse(() => NativeInterop.NativeCrypto.CryptSetProvParam(provider_handle, NativeInterop.NativeCrypto.CRYPT_PARAM_TYPES.KeyExchangePin, pin_buffer, 0));
