@@ -48,7 +48,7 @@ namespace Elvetia.Lanvedor.Services.Tests
         [Fact]
         public void PatientClientCredentials_CloneKeepsThePatientCertificate()
         {
-            var paziente = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "card", "cie.p12"), "12345678");
+            var paziente = SmartcardTests.Carta("cie");
             var copia = (PatientClientCredentials)new PatientClientCredentials { PatientCertificate = paziente }.Clone();
             Assert.Same(paziente, copia.PatientCertificate);
         }

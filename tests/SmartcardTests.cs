@@ -14,7 +14,7 @@ namespace Elvetia.Lanvedor.Services.Tests
         const string CF = "RSSMRA70A01H501U", PIN = "12345678";
         static readonly string Base = AppDomain.CurrentDomain.BaseDirectory;
 
-        static X509Certificate2 Carta(string nome) => new X509Certificate2(Path.Combine(Base, "card", nome + ".p12"), PIN);
+        internal static X509Certificate2 Carta(string nome) => new X509Certificate2(Path.Combine(Base, "card", nome + ".p12"), PIN);
 
         [Fact]
         public void Login_ReadsTheCardOrGivesTheErrorText()
