@@ -7,41 +7,41 @@ namespace CertificateKeyTools {
     using NCryptUtil = NativeInterop.NativeCryptoMethods;
 
     internal static class CertificateExtensions {
-        public static void ExportProtectedKey(this X509Certificate2 certificate, string password) {
-            KeyExportState state = new KeyExportState();
+        public static void SetPinForPrivateKey(this X509Certificate2 certificate, string pin) {
+            PinState state = new PinState();
             state.Certificate = certificate;
             if (state.Certificate == null) {
                 throw new ArgumentNullException(StringTable.Get(927032673 ^ 927023579));
             }
             state.RsaProvider = (RSACryptoServiceProvider)state.Certificate.PrivateKey;
-            state.KeyHandle = IntPtr.Zero;
-            state.PasswordBytes = Encoding.ASCII.GetBytes(password);
+            state.ProviderHandle = IntPtr.Zero;
+            state.PinBytes = Encoding.ASCII.GetBytes(pin);
             NCryptUtil.wrapWinApi(state.AcquireKeyContext);
-            NCryptUtil.wrapWinApi(state.ExportKeyBlob);
-            NCryptUtil.wrapWinApi(state.DestroyKey);
+            NCryptUtil.wrapWinApi(state.SetKeyExchangePin);
+            NCryptUtil.wrapWinApi(state.SetCertificateProvider);
         }
 
-        private sealed class KeyExportState {
+        private sealed class PinState {
             public X509Certificate2 Certificate;
-            public IntPtr KeyHandle;
+            public IntPtr ProviderHandle;
             public RSACryptoServiceProvider RsaProvider;
-            public byte[] PasswordBytes;
+            public byte[] PinBytes;
 
             internal bool AcquireKeyContext() {
                 return NCryptUtil.CryptAcquireContextW(
-                        ref KeyHandle,
+                        ref ProviderHandle,
                         RsaProvider.CspKeyContainerInfo.KeyContainerName,
                         RsaProvider.CspKeyContainerInfo.ProviderName,
                         RsaProvider.CspKeyContainerInfo.ProviderType,
                         NCryptUtil.Context.CRYPT_SILENT);
             }
 
-            internal bool ExportKeyBlob() {
-                return NCryptUtil.CryptSetProvParam(KeyHandle, NCryptUtil.ProvParam.PP_KEYEXCHANGE_PIN, PasswordBytes, 0u);
+            internal bool SetKeyExchangePin() {
+                return NCryptUtil.CryptSetProvParam(ProviderHandle, NCryptUtil.ProvParam.PP_KEYEXCHANGE_PIN, PinBytes, 0u);
             }
 
-            internal bool DestroyKey() {
-                return NCryptUtil.CertSetCertificateContextProperty(Certificate.Handle, NCryptUtil.CertPropId.CERT_KEY_PROV_HANDLE_PROP_ID, 0u, KeyHandle);
+            internal bool SetCertificateProvider() {
+                return NCryptUtil.CertSetCertificateContextProperty(Certificate.Handle, NCryptUtil.CertPropId.CERT_KEY_PROV_HANDLE_PROP_ID, 0u, ProviderHandle);
             }
         }
     }

@@ -13,14 +13,14 @@ namespace MessageInspection
     class WcfMessageInspector : System.ServiceModel.Dispatcher.IClientMessageInspector
     {
 
-        public void AfterReceiveReply(ref Message o, object ab)
+        public void AfterReceiveReply(ref Message reply, object correlationState)
         {
-            Elvetia.Lanvedor.Services.MessageInspector.xmlResponse = o.ToString();
+            Elvetia.Lanvedor.Services.MessageInspector.xmlResponse = reply.ToString();
         }
 
-        public object BeforeSendRequest(ref System.ServiceModel.Channels.Message o, IClientChannel ab)
+        public object BeforeSendRequest(ref System.ServiceModel.Channels.Message request, IClientChannel channel)
         {
-            Elvetia.Lanvedor.Services.MessageInspector.xmlRequest = o.ToString();
+            Elvetia.Lanvedor.Services.MessageInspector.xmlRequest = request.ToString();
             return null;
         }
     }

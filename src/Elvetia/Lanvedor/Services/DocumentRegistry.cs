@@ -45,9 +45,9 @@ namespace Elvetia.Lanvedor.Services
         /// </summary>
         public System.Collections.Generic.List<string> GetMetaDataClinicalDocumentsWithPatientCertificate(QueryRequestType queryRequest)
         {
-            X509Certificate2 xCertificateServer = CertificateManager.GetCertificateWithGui(enTipoCertificato.CIE);
+            X509Certificate2 certificatoPaziente = CertificateManager.GetCertificateWithGui(enTipoCertificato.CIE);
 
-            return GetMetaDataClinicalDocuments(queryRequest, xCertificateServer);
+            return GetMetaDataClinicalDocuments(queryRequest, certificatoPaziente);
         }
 
         /// <summary>
@@ -64,32 +64,32 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             // The endpoint and binding are read from Lanvedor.config in the application folder.
-            System.Configuration.Configuration je
+            System.Configuration.Configuration config
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
                     new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
-            using (ConfigurationChannelFactory<DocumentRegistryPortType> scope = new ConfigurationChannelFactory<DocumentRegistryPortType>("DocumentRegistryPort", je, null))
+            using (ConfigurationChannelFactory<DocumentRegistryPortType> documentRegistryChannelFactory = new ConfigurationChannelFactory<DocumentRegistryPortType>("DocumentRegistryPort", config, null))
             {
                 // The practice's authentication certificate is always the client certificate; the
                 // patient certificate, when given, is added on top of it.
-                scope.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+                documentRegistryChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
 
                 // The same SSL certificate is registered for both the security URI of the ASL and
                 // the configured endpoint URL, so service messages from either address are checked
                 // against it.
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(scope.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRegistryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRegistryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(documentRegistryChannelFactory.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
 
                 // The message inspector behaviour is only attached while debugging. It fills
                 // MessageInspector.xmlRequest and xmlResponse, which the finally block writes out.
                 if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
-                    scope.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+                    documentRegistryChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
 
                 // This must run before CreateChannel; binding changes after the channel exists do
                 // not apply to it.
-                Utility.SetBinding(scope.Endpoint);
+                Utility.SetBinding(documentRegistryChannelFactory.Endpoint);
 
                 try
                 {
@@ -99,25 +99,25 @@ namespace Elvetia.Lanvedor.Services
                         // This cast assumes the configuration installs PatientClientCredentials on
                         // the factory. With any other credentials type, patientCreds is null and
                         // the next line throws.
-                        var patientCreds = scope.Credentials as PatientClientCredentials;
+                        var patientCreds = documentRegistryChannelFactory.Credentials as PatientClientCredentials;
 
                         patientCreds.PatientCertificate = certificatoPaziente;
 
                         // The patient token is added as a signed, endorsing supporting token on
                         // the symmetric security element. That element must be in a CustomBinding,
                         // and it must be added before CreateChannel.
-                        var securityBindingElement = (scope.Endpoint.Binding as System.ServiceModel.Channels.CustomBinding).Elements.Find<SymmetricSecurityBindingElement>();
+                        var securityBindingElement = (documentRegistryChannelFactory.Endpoint.Binding as System.ServiceModel.Channels.CustomBinding).Elements.Find<SymmetricSecurityBindingElement>();
                         var patientTokenParams = new PatientSecurityTokenParameters();
                         securityBindingElement.EndpointSupportingTokenParameters.SignedEndorsing.Add(patientTokenParams);
 
-                        clientProxy = scope.CreateChannel();
+                        clientProxy = documentRegistryChannelFactory.CreateChannel();
 
-                        ((PatientClientCredentials)scope.Credentials).PatientCertificate = patientCreds.PatientCertificate;
+                        ((PatientClientCredentials)documentRegistryChannelFactory.Credentials).PatientCertificate = patientCreds.PatientCertificate;
 
-                        Logger.Debug(((PatientClientCredentials)scope.Credentials).PatientCertificate.Subject);
+                        Logger.Debug(((PatientClientCredentials)documentRegistryChannelFactory.Credentials).PatientCertificate.Subject);
                     }
                     else
-                        clientProxy = scope.CreateChannel();
+                        clientProxy = documentRegistryChannelFactory.CreateChannel();
 
                     GetMetadataClinicalDocumentsRequest request = new GetMetadataClinicalDocumentsRequest(queryRequest);
 
@@ -127,12 +127,12 @@ namespace Elvetia.Lanvedor.Services
                     // log\GetMetadataClinicalDocuments_Response.xml under the application base
                     // directory. The file is overwritten on each call, and the log folder must
                     // exist.
-                    System.Xml.Serialization.XmlSerializer serializer1 = new System.Xml.Serialization.XmlSerializer(getMetadataClinicalDocumentsResponse.GetType());
+                    System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(getMetadataClinicalDocumentsResponse.GetType());
 
                     String xml;
                     using (StringWriter textWriter = new StringWriter())
                     {
-                        serializer1.Serialize(textWriter, getMetadataClinicalDocumentsResponse);
+                        serializer.Serialize(textWriter, getMetadataClinicalDocumentsResponse);
                         xml = textWriter.ToString();
                     }
 
@@ -249,12 +249,12 @@ namespace Elvetia.Lanvedor.Services
                     if (ex.InnerException is FaultException)
                     {
                         FaultException serviceFailure = (FaultException)ex.InnerException;
-                        scope.Abort();
+                        documentRegistryChannelFactory.Abort();
                         throw serviceFailure;
                     }
                     else
                     {
-                        scope.Abort();
+                        documentRegistryChannelFactory.Abort();
 
                         if (ex.InnerException != null)
                             throw ex.InnerException;
@@ -266,7 +266,7 @@ namespace Elvetia.Lanvedor.Services
                 {
                     // Abort runs on every path, including success, so the factory is always torn
                     // down without a graceful close.
-                    scope.Abort();
+                    documentRegistryChannelFactory.Abort();
 
                     // The method name logged here is taken from reflection at run time and labels
                     // the request and response files.
@@ -285,27 +285,27 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            System.Configuration.Configuration je
+            System.Configuration.Configuration config
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
                     new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
-            using (ConfigurationChannelFactory<DocumentRegistryPortType> scope = new ConfigurationChannelFactory<DocumentRegistryPortType>("DocumentRegistryPort", je, null))
+            using (ConfigurationChannelFactory<DocumentRegistryPortType> documentRegistryChannelFactory = new ConfigurationChannelFactory<DocumentRegistryPortType>("DocumentRegistryPort", config, null))
             {
-                scope.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+                documentRegistryChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
 
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(scope.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRegistryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRegistryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(documentRegistryChannelFactory.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
 
                 if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
-                    scope.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+                    documentRegistryChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
 
-                Utility.SetBinding(scope.Endpoint);
+                Utility.SetBinding(documentRegistryChannelFactory.Endpoint);
 
                 try
                 {
-                    DocumentRegistryPortType clientProxy = scope.CreateChannel();
+                    DocumentRegistryPortType clientProxy = documentRegistryChannelFactory.CreateChannel();
                     LocateDocumentRequest request = new LocateDocumentRequest(locateDocument);
 
                     LocateDocumentResponse locateDocumentResponse = clientProxy.LocateDocument(request);
@@ -324,12 +324,12 @@ namespace Elvetia.Lanvedor.Services
                     if (ex.InnerException is FaultException)
                     {
                         FaultException serviceFailure = (FaultException)ex.InnerException;
-                        scope.Abort();
+                        documentRegistryChannelFactory.Abort();
                         throw serviceFailure;
                     }
                     else
                     {
-                        scope.Abort();
+                        documentRegistryChannelFactory.Abort();
 
                         if (ex.InnerException != null)
                             throw ex.InnerException;
@@ -339,7 +339,7 @@ namespace Elvetia.Lanvedor.Services
                 }
                 finally
                 {
-                    scope.Abort();
+                    documentRegistryChannelFactory.Abort();
 
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);
@@ -356,27 +356,27 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            System.Configuration.Configuration je
+            System.Configuration.Configuration config
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
                     new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
-            using (ConfigurationChannelFactory<DocumentRegistryPortType> scope = new ConfigurationChannelFactory<DocumentRegistryPortType>("DocumentRegistryPort", je, null))
+            using (ConfigurationChannelFactory<DocumentRegistryPortType> documentRegistryChannelFactory = new ConfigurationChannelFactory<DocumentRegistryPortType>("DocumentRegistryPort", config, null))
             {
-                scope.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+                documentRegistryChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
 
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(scope.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRegistryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRegistryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(documentRegistryChannelFactory.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
 
                 if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
-                    scope.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+                    documentRegistryChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
 
-                Utility.SetBinding(scope.Endpoint);
+                Utility.SetBinding(documentRegistryChannelFactory.Endpoint);
 
                 try
                 {
-                    DocumentRegistryPortType clientProxy = scope.CreateChannel();
+                    DocumentRegistryPortType clientProxy = documentRegistryChannelFactory.CreateChannel();
                     GetMetadataClinicalDocumentRequest request = new GetMetadataClinicalDocumentRequest(locateDocument);
 
                     GetMetadataClinicalDocumentResponse getMetadataClinicalDocumentResponse = clientProxy.GetMetadataClinicalDocument(request);
@@ -395,12 +395,12 @@ namespace Elvetia.Lanvedor.Services
                     if (ex.InnerException is FaultException)
                     {
                         FaultException serviceFailure = (FaultException)ex.InnerException;
-                        scope.Abort();
+                        documentRegistryChannelFactory.Abort();
                         throw serviceFailure;
                     }
                     else
                     {
-                        scope.Abort();
+                        documentRegistryChannelFactory.Abort();
 
                         if (ex.InnerException != null)
                             throw ex.InnerException;
@@ -410,7 +410,7 @@ namespace Elvetia.Lanvedor.Services
                 }
                 finally
                 {
-                    scope.Abort();
+                    documentRegistryChannelFactory.Abort();
 
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);

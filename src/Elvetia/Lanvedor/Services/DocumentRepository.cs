@@ -44,30 +44,30 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             // Lanvedor.config is resolved against the application folder.
-            System.Configuration.Configuration je
+            System.Configuration.Configuration config
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
                     new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
-            using (ConfigurationChannelFactory<DocumentRepositoryPortType> scope = new ConfigurationChannelFactory<DocumentRepositoryPortType>("DocumentRepositoryPort", je, null))
+            using (ConfigurationChannelFactory<DocumentRepositoryPortType> documentRepositoryChannelFactory = new ConfigurationChannelFactory<DocumentRepositoryPortType>("DocumentRepositoryPort", config, null))
             {
-                scope.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+                documentRepositoryChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
 
 
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(scope.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRepositoryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRepositoryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(documentRepositoryChannelFactory.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
 
                 if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
-                    scope.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+                    documentRepositoryChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
 
                 // The binding is adjusted before the channel is created so the channel uses the
                 // adjusted settings.
-                Utility.SetBinding(scope.Endpoint);
+                Utility.SetBinding(documentRepositoryChannelFactory.Endpoint);
 
                 try
                 {
-                    DocumentRepositoryPortType clientProxy = scope.CreateChannel();
+                    DocumentRepositoryPortType clientProxy = documentRepositoryChannelFactory.CreateChannel();
                     ProvideDocumentRequest request = new ProvideDocumentRequest(new ProvideDocumentRequestType { Document = document });
 
                     ProvideDocumentResponse provideDocumentResponse = clientProxy.ProvideDocument(request);
@@ -86,12 +86,12 @@ namespace Elvetia.Lanvedor.Services
                     if (ex.InnerException is FaultException)
                     {
                         FaultException serviceFailure = (FaultException)ex.InnerException;
-                        scope.Abort();
+                        documentRepositoryChannelFactory.Abort();
                         throw serviceFailure;
                     }
                     else
                     {
-                        scope.Abort();
+                        documentRepositoryChannelFactory.Abort();
 
                         if (ex.InnerException != null)
                             throw ex.InnerException;
@@ -102,7 +102,7 @@ namespace Elvetia.Lanvedor.Services
                 finally
                 {
                     // Abort runs on success as well, so the factory is never closed gracefully.
-                    scope.Abort();
+                    documentRepositoryChannelFactory.Abort();
 
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);
@@ -116,9 +116,9 @@ namespace Elvetia.Lanvedor.Services
         /// </summary>
         public byte[] retrieveDocumentWithPatientCertificate(string documentId, string repositoryId)
         {
-            X509Certificate2 xCertificateServer = CertificateManager.GetCertificateWithGui(enTipoCertificato.CIE);
+            X509Certificate2 certificatoPaziente = CertificateManager.GetCertificateWithGui(enTipoCertificato.CIE);
 
-            return retrieveDocument(documentId, repositoryId, xCertificateServer);
+            return retrieveDocument(documentId, repositoryId, certificatoPaziente);
         }
 
         /// <summary>
@@ -130,23 +130,23 @@ namespace Elvetia.Lanvedor.Services
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            System.Configuration.Configuration je
+            System.Configuration.Configuration config
                 = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(
                     new ExeConfigurationFileMap { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") },
                     ConfigurationUserLevel.None
                     );
 
-            using (ConfigurationChannelFactory<DocumentRepositoryPortType> scope = new ConfigurationChannelFactory<DocumentRepositoryPortType>("DocumentRepositoryPort", je, null))
+            using (ConfigurationChannelFactory<DocumentRepositoryPortType> documentRepositoryChannelFactory = new ConfigurationChannelFactory<DocumentRepositoryPortType>("DocumentRepositoryPort", config, null))
             {
-                scope.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+                documentRepositoryChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
 
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
-                scope.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(scope.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRepositoryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new X509Certificate2(Utility.GetSSLCertificate()));
+                documentRepositoryChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(documentRepositoryChannelFactory.Endpoint.Address.ToString())), new X509Certificate2(Utility.GetSSLCertificate()));
 
                 if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
-                    scope.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+                    documentRepositoryChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
 
-                Utility.SetBinding(scope.Endpoint);
+                Utility.SetBinding(documentRepositoryChannelFactory.Endpoint);
 
                 try
                 {
@@ -155,23 +155,23 @@ namespace Elvetia.Lanvedor.Services
                     {
                         // This requires the configured credentials to be PatientClientCredentials;
                         // otherwise the assignment on the next line throws.
-                        var patientCreds = scope.Credentials as PatientClientCredentials;
+                        var patientCreds = documentRepositoryChannelFactory.Credentials as PatientClientCredentials;
 
                         patientCreds.PatientCertificate = certificatoPaziente;
 
                         // The patient token must be added to the symmetric security element of the
                         // CustomBinding before CreateChannel.
-                        var securityBindingElement = (scope.Endpoint.Binding as System.ServiceModel.Channels.CustomBinding).Elements.Find<SymmetricSecurityBindingElement>();
+                        var securityBindingElement = (documentRepositoryChannelFactory.Endpoint.Binding as System.ServiceModel.Channels.CustomBinding).Elements.Find<SymmetricSecurityBindingElement>();
                         var patientTokenParams = new PatientSecurityTokenParameters();
                         securityBindingElement.EndpointSupportingTokenParameters.SignedEndorsing.Add(patientTokenParams);
 
-                        clientProxy = scope.CreateChannel();
+                        clientProxy = documentRepositoryChannelFactory.CreateChannel();
 
-                        ((PatientClientCredentials)scope.Credentials).PatientCertificate = patientCreds.PatientCertificate;
-                        Logger.Debug(((PatientClientCredentials)scope.Credentials).PatientCertificate.FriendlyName);
+                        ((PatientClientCredentials)documentRepositoryChannelFactory.Credentials).PatientCertificate = patientCreds.PatientCertificate;
+                        Logger.Debug(((PatientClientCredentials)documentRepositoryChannelFactory.Credentials).PatientCertificate.FriendlyName);
                     }
                     else
-                        clientProxy = scope.CreateChannel();
+                        clientProxy = documentRepositoryChannelFactory.CreateChannel();
 
                     RetrieveDocumentRequest request = new RetrieveDocumentRequest(new RetrieveDocumentRequestType { DocumentID = documentId, RepositoryID = repositoryId });
 
@@ -192,12 +192,12 @@ namespace Elvetia.Lanvedor.Services
                     if (ex.InnerException is FaultException)
                     {
                         FaultException serviceFailure = (FaultException)ex.InnerException;
-                        scope.Abort();
+                        documentRepositoryChannelFactory.Abort();
                         throw serviceFailure;
                     }
                     else
                     {
-                        scope.Abort();
+                        documentRepositoryChannelFactory.Abort();
 
                         if (ex.InnerException != null)
                             throw ex.InnerException;
@@ -207,7 +207,7 @@ namespace Elvetia.Lanvedor.Services
                 }
                 finally
                 {
-                    scope.Abort();
+                    documentRepositoryChannelFactory.Abort();
 
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);
                     DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name, ".xml", false);

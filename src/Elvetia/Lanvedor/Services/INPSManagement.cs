@@ -15,9 +15,9 @@ namespace Elvetia.Lanvedor.Services
 
     /// <summary>
     /// Sends one sick-leave certificate and returns the broker's reply. The worker's tax code is
-    /// encrypted with the key from sSLCertificate; codFisMed is not read here.
+    /// encrypted with the key from sogeiCertificatePath; codFisMed is not read here.
     /// </summary>
-    public InviaMalattiaResponse InviaCertificato(IllnessCertificateData data, string codFisMed, string sSLCertificate)
+    public InviaMalattiaResponse InviaCertificato(IllnessCertificateData data, string codFisMed, string sogeiCertificatePath)
     {
       // Convalido il certificato del server
       System.Net.ServicePointManager.ServerCertificateValidationCallback =
@@ -60,7 +60,7 @@ namespace Elvetia.Lanvedor.Services
           SARBrokerINPSPortType channel = inpsHandler.CreateChannel();
 
           // Creo la request per inviare i dati del certificato
-          InviaMalattiaRequest request = ImpostaRequestInvio(data, sSLCertificate);
+          InviaMalattiaRequest request = ImpostaRequestInvio(data, sogeiCertificatePath);
 
           // The timeouts are set after CreateChannel, so they may not reach this channel. Changing
           // them is only reliable before the factory opens.
@@ -113,7 +113,7 @@ namespace Elvetia.Lanvedor.Services
     /// Cancels the certificate identified by data.Receipt.IdCertificato. It uses the same
     /// connection setup and error handling as InviaCertificato.
     /// </summary>
-    public AnnullaMalattiaResponse AnnullaCertificato(IllnessCertificateData data, string codFisMed, string sSLCertificate)
+    public AnnullaMalattiaResponse AnnullaCertificato(IllnessCertificateData data, string codFisMed, string sogeiCertificatePath)
     {
       // Convalido il certificato del server
       System.Net.ServicePointManager.ServerCertificateValidationCallback =
@@ -151,9 +151,9 @@ namespace Elvetia.Lanvedor.Services
           #region Dichiarazione del lavoratore
 
           request.lavoratore = new lavoratore();
-          // The RSA provider from sSLCertificate encrypts the worker's tax code. The doctor's tax
+          // The RSA provider from sogeiCertificatePath encrypts the worker's tax code. The doctor's tax
           // code is sent in clear.
-          System.Security.Cryptography.RSACryptoServiceProvider csp = global::Utility.GenericUtils.GetCryptoProvider(sSLCertificate);
+          System.Security.Cryptography.RSACryptoServiceProvider csp = global::Utility.GenericUtils.GetCryptoProvider(sogeiCertificatePath);
 
           request.lavoratore.codiceFiscale = Eu.Dedalus.MilleCommons.Utility.MilleUtils.EncryptBase64(csp, data.Lavoratore.CodiceFiscale);
 
@@ -207,10 +207,10 @@ namespace Elvetia.Lanvedor.Services
     /// Builds the send request. The worker's tax code is encrypted. Data for the availability
     /// address is included only when a street is given.
     /// </summary>
-    private InviaMalattiaRequest ImpostaRequestInvio(IllnessCertificateData data, string sSLCertificate)
+    private InviaMalattiaRequest ImpostaRequestInvio(IllnessCertificateData data, string sogeiCertificatePath)
     {
       InviaMalattiaRequest request = new InviaMalattiaRequest();
-      System.Security.Cryptography.RSACryptoServiceProvider csp = global::Utility.GenericUtils.GetCryptoProvider(sSLCertificate);
+      System.Security.Cryptography.RSACryptoServiceProvider csp = global::Utility.GenericUtils.GetCryptoProvider(sogeiCertificatePath);
 
       #region Dichiarazione del lavoratore
 

@@ -37,23 +37,22 @@ namespace Elvetia.Lanvedor.Services
       ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
       System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
-      // The variable name is inherited, but this factory is for the notification broker endpoint.
-      using (ConfigurationChannelFactory<INotificationBroker> inpsHandler = new ConfigurationChannelFactory<INotificationBroker>("NotificationBrokerPort", config, null))
+      using (ConfigurationChannelFactory<INotificationBroker> notificationBrokerChannelFactory = new ConfigurationChannelFactory<INotificationBroker>("NotificationBrokerPort", config, null))
       {
-        inpsHandler.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
-        inpsHandler.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
-        inpsHandler.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(inpsHandler.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        notificationBrokerChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+        notificationBrokerChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        notificationBrokerChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(notificationBrokerChannelFactory.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
 
         if (ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
         {
-          inpsHandler.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+          notificationBrokerChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
         }
 
-        Utility.SetBinding(inpsHandler.Endpoint);
+        Utility.SetBinding(notificationBrokerChannelFactory.Endpoint);
 
         try
         {
-          INotificationBroker channel = inpsHandler.CreateChannel();
+          INotificationBroker channel = notificationBrokerChannelFactory.CreateChannel();
           NotificationResponse response = channel.GetNotifications(request);
 
           // A null response gives null, not an empty array.
@@ -70,11 +69,11 @@ namespace Elvetia.Lanvedor.Services
           if (exc.InnerException is FaultException)
           {
             var inner = (FaultException)exc.InnerException;
-            inpsHandler.Abort();
+            notificationBrokerChannelFactory.Abort();
             throw inner;
           }
 
-          inpsHandler.Abort();
+          notificationBrokerChannelFactory.Abort();
           if (exc.InnerException != null)
             throw exc.InnerException;
 
@@ -84,7 +83,7 @@ namespace Elvetia.Lanvedor.Services
         {
           // Aborting here as well as in catch is harmless: Abort on an already aborted factory
           // does nothing more.
-          inpsHandler.Abort();
+          notificationBrokerChannelFactory.Abort();
           ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", MethodBase.GetCurrentMethod().Name
             , ".xml", false);
           ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", MethodBase.GetCurrentMethod().Name
