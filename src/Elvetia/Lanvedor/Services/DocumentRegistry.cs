@@ -112,9 +112,7 @@ namespace Elvetia.Lanvedor.Services
 
                         clientProxy = documentRegistryChannelFactory.CreateChannel();
 
-                        ((PatientClientCredentials)documentRegistryChannelFactory.Credentials).PatientCertificate = patientCreds.PatientCertificate;
-
-                        Logger.Debug(((PatientClientCredentials)documentRegistryChannelFactory.Credentials).PatientCertificate.Subject);
+                        Logger.Debug(patientCreds.PatientCertificate.Subject);
                     }
                     else
                         clientProxy = documentRegistryChannelFactory.CreateChannel();

@@ -167,8 +167,7 @@ namespace Elvetia.Lanvedor.Services
 
                         clientProxy = documentRepositoryChannelFactory.CreateChannel();
 
-                        ((PatientClientCredentials)documentRepositoryChannelFactory.Credentials).PatientCertificate = patientCreds.PatientCertificate;
-                        Logger.Debug(((PatientClientCredentials)documentRepositoryChannelFactory.Credentials).PatientCertificate.FriendlyName);
+                        Logger.Debug(patientCreds.PatientCertificate.FriendlyName);
                     }
                     else
                         clientProxy = documentRepositoryChannelFactory.CreateChannel();
@@ -177,12 +176,7 @@ namespace Elvetia.Lanvedor.Services
 
                     RetrieveDocumentResponse retrieveDocumentResponse = clientProxy.RetrieveDocument(request);
 
-                    // The new instance is replaced right away; the value returned comes only from
-                    // the service response.
-                    RetrieveDocumentResponseType retrieveDocumentResponseType = new RetrieveDocumentResponseType();
-                    retrieveDocumentResponseType = retrieveDocumentResponse.RetrieveDocumentResponse1;
-
-                    return retrieveDocumentResponseType?.Document;
+                    return retrieveDocumentResponse.RetrieveDocumentResponse1?.Document;
                 }
                 catch (System.Exception ex)
                 {

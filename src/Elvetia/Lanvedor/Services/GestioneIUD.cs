@@ -80,7 +80,7 @@ namespace Elvetia.Lanvedor.Services
                 sommaCC += caratteriAmmessi.IndexOf(IUD.Substring(i++, 1));
             }
 
-            var controlCode = caratteriAmmessi.Substring((int)(((long)sommaCC) % caratteriAmmessi.Length), 1);
+            var controlCode = caratteriAmmessi.Substring((int)(sommaCC % caratteriAmmessi.Length), 1);
 
 
             return IUD + controlCode;
@@ -108,7 +108,7 @@ namespace Elvetia.Lanvedor.Services
                 sommaCC += indice;
             }
 
-            var controlCode = caratteriAmmessi.Substring((int)(((long)sommaCC) % caratteriAmmessi.Length), 1);
+            var controlCode = caratteriAmmessi.Substring((int)(sommaCC % caratteriAmmessi.Length), 1);
 
 
             return iud.Length >= 16 && controlCode == iud.Substring(lunghezza, 1);

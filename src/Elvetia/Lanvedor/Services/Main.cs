@@ -118,9 +118,7 @@ namespace Elvetia.Lanvedor.Services
     {
       try
       {
-        string ret = BlackBoxSignature.SignDocument(xmlDocumentToSign, certFirma, tagContainerForSign, tagToInsertAfter);
-
-        return ret;
+        return BlackBoxSignature.SignDocument(xmlDocumentToSign, certFirma, tagContainerForSign, tagToInsertAfter);
       }
       catch (Exception)
       {

@@ -76,12 +76,12 @@ namespace Elvetia.Lanvedor.Services
 
             // A negative return means initialisation failed, and the error text is left in
             // szErrorBuffer.
-            if (InizializzaAmbienteFirma(szErrorBuffer, (int)szErrorBuffer.Length) < 0)
+            if (InizializzaAmbienteFirma(szErrorBuffer, szErrorBuffer.Length) < 0)
             {
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 throw new Exception(Encoding.UTF8.GetString(szErrorBuffer));
             }
-            firmato = FirmaFile(xmlPath, certificateName, szErrorBuffer, (int)szErrorBuffer.Length);
+            firmato = FirmaFile(xmlPath, certificateName, szErrorBuffer, szErrorBuffer.Length);
             // A null pointer means signing failed. The whole buffer is decoded, so the message may
             // carry trailing NUL characters.
             if (firmato == IntPtr.Zero)
@@ -119,7 +119,7 @@ namespace Elvetia.Lanvedor.Services
             Logger.Debug("SignString - CurrentDirectory: " + Environment.CurrentDirectory);
 
 
-            int InizializzaAmbienteFirmaRet = InizializzaAmbienteFirma(szErrorBuffer, (int)szErrorBuffer.Length);
+            int InizializzaAmbienteFirmaRet = InizializzaAmbienteFirma(szErrorBuffer, szErrorBuffer.Length);
 
             // This is logged before the return value is checked, so it also appears when
             // initialisation failed.
@@ -137,7 +137,7 @@ namespace Elvetia.Lanvedor.Services
 
             // The XML text is passed as a string and marshalled to the native signer. The key is
             // found by the certificate name.
-            firmato = FirmaStream(xmlDoc, certificateName, szErrorBuffer, (int)szErrorBuffer.Length);
+            firmato = FirmaStream(xmlDoc, certificateName, szErrorBuffer, szErrorBuffer.Length);
 
             if (firmato == IntPtr.Zero)
             {
