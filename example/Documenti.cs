@@ -1,4 +1,4 @@
-// The example host's part in the document jobs (J10–J13, J18): the registry query and metadata as a host
+// The example host's part in the document calls: the registry query and metadata as a host
 // builds them, the registry client built as a host builds it, and the replies as text.
 using System;
 using System.IO;
