@@ -103,9 +103,9 @@ namespace Elvetia.Lanvedor.Services
                 }
 
                 // File SOGEI
-                var fileSiasPath = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SOGEI"), "SanitelCF.cer");
+                var sogeiCertificatePath = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SOGEI"), "SanitelCF.cer");
                 var inviaMalattiaResponse = lanvedorServices.inpsManagement.InviaCertificato(illnessCertificateData,
-                                                                                                codiceFiscale, fileSiasPath);
+                                                                                                codiceFiscale, sogeiCertificatePath);
 
                 // A non-null ricevutaNonOk means the certificate was rejected. Every entry is
                 // logged, but only the first one decides the exception.
@@ -168,11 +168,11 @@ namespace Elvetia.Lanvedor.Services
                 }
 
                 // File SOGEI
-                var fileSiasPath = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SOGEI"), "SanitelCF.cer");
+                var sogeiCertificatePath = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SOGEI"), "SanitelCF.cer");
 
                 var annullaMalattiaResponse =
                     lanvedorServices.inpsManagement.AnnullaCertificato(illnessCertificateData, codiceFiscale,
-                                                                       fileSiasPath);
+                                                                       sogeiCertificatePath);
 
                 // Rejection handling is the same as in inviaMalattia, including the "998"/"999"
                 // mapping.

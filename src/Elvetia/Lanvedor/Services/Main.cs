@@ -148,9 +148,9 @@ namespace Elvetia.Lanvedor.Services
     {
       try
       {
-        using (MemoryMappedViewStream accessor = mmf.CreateViewStream())
+        using (MemoryMappedViewStream stream = mmf.CreateViewStream())
         {
-          BinaryWriter writer = new BinaryWriter(accessor);
+          BinaryWriter writer = new BinaryWriter(stream);
           writer.Write(fileData);
         }
       }
@@ -167,9 +167,9 @@ namespace Elvetia.Lanvedor.Services
     {
       try
       {
-        using (MemoryMappedViewStream accessor = mmf.CreateViewStream())
+        using (MemoryMappedViewStream stream = mmf.CreateViewStream())
         {
-          BinaryReader reader = new BinaryReader(accessor);
+          BinaryReader reader = new BinaryReader(stream);
           return reader.ReadString();
         }
       }

@@ -344,19 +344,19 @@ namespace Elvetia.Lanvedor.Services
         /// </summary>
         public static System.Security.Cryptography.X509Certificates.X509Certificate2 GetCertificateWithSerialNumber(string SerialNumber)
         {
-            X509Store addressbook = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            addressbook.Open(OpenFlags.ReadOnly);
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
             // Passing false for validOnly keeps expired and untrusted certificates in the results.
             // FindBySerialNumber compares against the hexadecimal serial string.
-            X509Certificate2Collection addressbookresults = addressbook.Certificates.Find(X509FindType.FindBySerialNumber, SerialNumber, false);
+            X509Certificate2Collection results = store.Certificates.Find(X509FindType.FindBySerialNumber, SerialNumber, false);
             X509Certificate2 X509Certificate = null;
-            if (addressbookresults.Count > 0)
+            if (results.Count > 0)
             {
-                X509Certificate2Enumerator certEnumerator = addressbookresults.GetEnumerator();
+                X509Certificate2Enumerator certEnumerator = results.GetEnumerator();
                 certEnumerator.MoveNext();
                 X509Certificate = certEnumerator.Current;
             }
-            addressbook.Close();
+            store.Close();
             return X509Certificate;
         }
 
