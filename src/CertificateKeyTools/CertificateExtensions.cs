@@ -4,7 +4,7 @@ namespace CertificateKeyTools {
     using ResourceStrings;
     using System;
     using System.Text;
-    using NCryptUtil = NativeInterop.NativeCryptoMethods;
+    using CryptoApi = NativeInterop.NativeCryptoMethods;
 
     internal static class CertificateExtensions {
         public static void SetPinForPrivateKey(this X509Certificate2 certificate, string pin) {
@@ -16,9 +16,9 @@ namespace CertificateKeyTools {
             state.RsaProvider = (RSACryptoServiceProvider)state.Certificate.PrivateKey;
             state.ProviderHandle = IntPtr.Zero;
             state.PinBytes = Encoding.ASCII.GetBytes(pin);
-            NCryptUtil.wrapWinApi(state.AcquireKeyContext);
-            NCryptUtil.wrapWinApi(state.SetKeyExchangePin);
-            NCryptUtil.wrapWinApi(state.SetCertificateProvider);
+            CryptoApi.wrapWinApi(state.AcquireKeyContext);
+            CryptoApi.wrapWinApi(state.SetKeyExchangePin);
+            CryptoApi.wrapWinApi(state.SetCertificateProvider);
         }
 
         private sealed class PinState {
@@ -28,20 +28,20 @@ namespace CertificateKeyTools {
             public byte[] PinBytes;
 
             internal bool AcquireKeyContext() {
-                return NCryptUtil.CryptAcquireContextW(
+                return CryptoApi.CryptAcquireContextW(
                         ref ProviderHandle,
                         RsaProvider.CspKeyContainerInfo.KeyContainerName,
                         RsaProvider.CspKeyContainerInfo.ProviderName,
                         RsaProvider.CspKeyContainerInfo.ProviderType,
-                        NCryptUtil.Context.CRYPT_SILENT);
+                        CryptoApi.Context.CRYPT_SILENT);
             }
 
             internal bool SetKeyExchangePin() {
-                return NCryptUtil.CryptSetProvParam(ProviderHandle, NCryptUtil.ProvParam.PP_KEYEXCHANGE_PIN, PinBytes, 0u);
+                return CryptoApi.CryptSetProvParam(ProviderHandle, CryptoApi.ProvParam.PP_KEYEXCHANGE_PIN, PinBytes, 0u);
             }
 
             internal bool SetCertificateProvider() {
-                return NCryptUtil.CertSetCertificateContextProperty(Certificate.Handle, NCryptUtil.CertPropId.CERT_KEY_PROV_HANDLE_PROP_ID, 0u, ProviderHandle);
+                return CryptoApi.CertSetCertificateContextProperty(Certificate.Handle, CryptoApi.CertPropId.CERT_KEY_PROV_HANDLE_PROP_ID, 0u, ProviderHandle);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace Elvetia.Lanvedor.Services
     {
         private static readonly ILog Logger = LogManager.GetLogger(typeof(DocumentRegistry));
 
-        // variabile di appoggio con tutti i parametri LanvedorInit
+        // variabile di appoggio con tutti i parametri Main
         private Main main { get; set; }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Elvetia.Lanvedor.Services
     {
         private static readonly ILog Logger = LogManager.GetLogger(typeof(DocumentRepository));
 
-        // variabile di appoggio con tutti i parametri LanvedorInit
+        // variabile di appoggio con tutti i parametri Main
         private Main main { get; set; }
 
         internal DocumentRepository(Main lanvedorMain)

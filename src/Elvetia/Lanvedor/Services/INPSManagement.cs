@@ -35,37 +35,37 @@ namespace Elvetia.Lanvedor.Services
 
       // The endpoint configuration is read from Lanvedor.config in the application folder.
       System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
-      using (System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType> inpsHandler = new System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType>("CertificatoPort", config, null))
+      using (System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType> inpsChannelFactory = new System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType>("CertificatoPort", config, null))
       {
-        inpsHandler.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+        inpsChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
         // The same server certificate is registered under two URIs: the security URI for the ASL
         // and the endpoint's own address. This lets the service certificate be resolved by either
         // name.
-        inpsHandler.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
-        inpsHandler.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(inpsHandler.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        inpsChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        inpsChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(inpsChannelFactory.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
 
         // The message inspector is attached only in debug mode. Without it,
         // MessageInspector.xmlRequest and xmlResponse keep whatever a previous call left in them.
         if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
         {
-          inpsHandler.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+          inpsChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
         }
 
         // This must run before CreateChannel, because the binding cannot be changed once the
         // factory has opened.
-        Utility.SetBinding(inpsHandler.Endpoint);
+        Utility.SetBinding(inpsChannelFactory.Endpoint);
 
         try
         {
-          SARBrokerINPSPortType channel = inpsHandler.CreateChannel();
+          SARBrokerINPSPortType channel = inpsChannelFactory.CreateChannel();
 
           // Creo la request per inviare i dati del certificato
           InviaMalattiaRequest request = ImpostaRequestInvio(data, sogeiCertificatePath);
 
           // The timeouts are set after CreateChannel, so they may not reach this channel. Changing
           // them is only reliable before the factory opens.
-          inpsHandler.Endpoint.Binding.SendTimeout = new TimeSpan(0, 2, 0);
-          inpsHandler.Endpoint.Binding.ReceiveTimeout = new TimeSpan(0, 2, 0);
+          inpsChannelFactory.Endpoint.Binding.SendTimeout = new TimeSpan(0, 2, 0);
+          inpsChannelFactory.Endpoint.Binding.ReceiveTimeout = new TimeSpan(0, 2, 0);
 
           return channel.InviaMalattia(request);
         }
@@ -83,11 +83,11 @@ namespace Elvetia.Lanvedor.Services
           if (exc.InnerException is System.ServiceModel.FaultException)
           {
             var inner = (System.ServiceModel.FaultException)exc.InnerException;
-            inpsHandler.Abort();
+            inpsChannelFactory.Abort();
             throw inner;
           }
 
-          inpsHandler.Abort();
+          inpsChannelFactory.Abort();
           if (exc.InnerException != null)
             throw exc.InnerException;
 
@@ -98,7 +98,7 @@ namespace Elvetia.Lanvedor.Services
         {
           // Abort runs on every path, success included. The factory is therefore never closed
           // gracefully, and the using block's Dispose finds it already aborted.
-          inpsHandler.Abort();
+          inpsChannelFactory.Abort();
           // GetCurrentMethod names the calling method, so the log files are named after the
           // operation.
           DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name
@@ -126,22 +126,22 @@ namespace Elvetia.Lanvedor.Services
       System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
       System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
-      using (System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType> inpsHandler = new System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType>("CertificatoPort", config, null))
+      using (System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType> inpsChannelFactory = new System.ServiceModel.Configuration.ConfigurationChannelFactory<SARBrokerINPSPortType>("CertificatoPort", config, null))
       {
-        inpsHandler.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
-        inpsHandler.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
-        inpsHandler.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(inpsHandler.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        inpsChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+        inpsChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        inpsChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(inpsChannelFactory.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
 
         if (DAO.Millewin.ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
         {
-          inpsHandler.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+          inpsChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
         }
 
-        Utility.SetBinding(inpsHandler.Endpoint);
+        Utility.SetBinding(inpsChannelFactory.Endpoint);
 
         try
         {
-          SARBrokerINPSPortType channel = inpsHandler.CreateChannel();
+          SARBrokerINPSPortType channel = inpsChannelFactory.CreateChannel();
 
           AnnullaMalattiaRequest request = new AnnullaMalattiaRequest();
 
@@ -165,8 +165,8 @@ namespace Elvetia.Lanvedor.Services
 
           #endregion
 
-          inpsHandler.Endpoint.Binding.SendTimeout = new TimeSpan(0, 2, 0);
-          inpsHandler.Endpoint.Binding.ReceiveTimeout = new TimeSpan(0, 2, 0);
+          inpsChannelFactory.Endpoint.Binding.SendTimeout = new TimeSpan(0, 2, 0);
+          inpsChannelFactory.Endpoint.Binding.ReceiveTimeout = new TimeSpan(0, 2, 0);
 
           return channel.AnnullaMalattia(request);
         }
@@ -180,11 +180,11 @@ namespace Elvetia.Lanvedor.Services
           if (exc.InnerException is System.ServiceModel.FaultException)
           {
             var inner = (System.ServiceModel.FaultException)exc.InnerException;
-            inpsHandler.Abort();
+            inpsChannelFactory.Abort();
             throw inner;
           }
 
-          inpsHandler.Abort();
+          inpsChannelFactory.Abort();
           if (exc.InnerException != null)
             throw exc.InnerException;
 
@@ -192,7 +192,7 @@ namespace Elvetia.Lanvedor.Services
         }
         finally
         {
-          inpsHandler.Abort();
+          inpsChannelFactory.Abort();
           DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name
             , ".xml", false);
           DAO.Millewin.ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", System.Reflection.MethodBase.GetCurrentMethod().Name

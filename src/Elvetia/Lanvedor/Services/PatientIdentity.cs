@@ -47,24 +47,24 @@ namespace Elvetia.Lanvedor.Services
       // Configuration is read from the application folder, just as for the INPS and notification
       // calls.
       System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap() { ExeConfigFilename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanvedor.config") }, System.Configuration.ConfigurationUserLevel.None);
-      using (ConfigurationChannelFactory<PatientManagementGateway> identityManager = new ConfigurationChannelFactory<PatientManagementGateway>("PatientIdentityServiceGateway", config, null))
+      using (ConfigurationChannelFactory<PatientManagementGateway> patientIdentityChannelFactory = new ConfigurationChannelFactory<PatientManagementGateway>("PatientIdentityServiceGateway", config, null))
       {
-        identityManager.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
+        patientIdentityChannelFactory.Credentials.ClientCertificate.Certificate = Main.CertificatoDiAutenticazione;
         // The server certificate is registered under both the ASL security URI and the gateway
         // address.
-        identityManager.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
-        identityManager.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(identityManager.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        patientIdentityChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetSecurityX509URI(Main.CodiceASL)), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
+        patientIdentityChannelFactory.Credentials.ServiceCertificate.ScopedCertificates.Add(new Uri(Utility.GetUrlEndpoint(patientIdentityChannelFactory.Endpoint.Address.ToString())), new System.Security.Cryptography.X509Certificates.X509Certificate2(Utility.GetSSLCertificate()));
 
         if (ManagerProxy.getInstance().DebugMessageManager.IsGateDebugging())
         {
-          identityManager.Endpoint.Behaviors.Add(new MyEndpointBehavior());
+          patientIdentityChannelFactory.Endpoint.Behaviors.Add(new MyEndpointBehavior());
         }
 
-        Utility.SetBinding(identityManager.Endpoint);
+        Utility.SetBinding(patientIdentityChannelFactory.Endpoint);
 
         try
         {
-          PatientManagementGateway channel = identityManager.CreateChannel();
+          PatientManagementGateway channel = patientIdentityChannelFactory.CreateChannel();
 
           // The tax code is upper-cased before sending. A null codiceFiscale throws here, and the
           // exception goes through the catch below.
@@ -76,7 +76,7 @@ namespace Elvetia.Lanvedor.Services
         }
         catch (Exception exc)
         {
-          // Only this service logs the exception to log4net before translating it.
+          // The exception is logged to log4net before it is translated.
           Logger.Error(exc);
           if (exc.InnerException != null)
             MessageInspector.xmlResponse = exc.InnerException.Message;
@@ -88,11 +88,11 @@ namespace Elvetia.Lanvedor.Services
           if (exc.InnerException is FaultException)
           {
             var inner = (FaultException)exc.InnerException;
-            identityManager.Abort();
+            patientIdentityChannelFactory.Abort();
             throw inner;
           }
 
-          identityManager.Abort();
+          patientIdentityChannelFactory.Abort();
           if (exc.InnerException != null)
             throw exc.InnerException;
 
@@ -102,7 +102,7 @@ namespace Elvetia.Lanvedor.Services
         {
           // The request and response are logged after every call, even when the inspector was not
           // attached. In that case the logged request may be stale.
-          identityManager.Abort();
+          patientIdentityChannelFactory.Abort();
           ManagerProxy.getInstance().DebugLogManager.LogRequest(MessageInspector.xmlRequest, "Lanvedor", MethodBase.GetCurrentMethod().Name
             , ".xml", false);
           ManagerProxy.getInstance().DebugLogManager.LogResponse(MessageInspector.xmlResponse, "Lanvedor", MethodBase.GetCurrentMethod().Name

@@ -6,7 +6,7 @@
  * _endpointurl and _ASLX placeholders in configured addresses. A cert\FSETEST.cer file under the
  * working directory switches both the host and the TLS certificate path to test values, so these
  * methods depend on the same current directory. The remaining methods are standalone helpers for
- * PEM export, signature skeletons, certificate lookup and PIN entry.
+ * PEM export, signature skeletons, certificate lookup and setting a key's PIN.
  */
 using DAO;
 using Elvetia.Millewin.Contract;
@@ -179,14 +179,14 @@ namespace Elvetia.Lanvedor.Services
             return endpoint.Replace("_endpointurl", Utility.GetServerName()).Replace("_ASLX", Utility.GetAslForEndpoint(Main.CodiceASL));
         }
 
-        public static void SetBinding(ServiceEndpoint endpointBinding)
+        public static void SetBinding(ServiceEndpoint endpoint)
         {
             // The DNS identity makes WCF expect the service certificate to name the same host that
             // the rewritten address uses.
             DnsEndpointIdentity identity = new DnsEndpointIdentity(Utility.GetServerName());
             // Address.ToString gives the configured URI with its placeholders still in it; they
             // are resolved and the endpoint address is replaced.
-            endpointBinding.Address = new EndpointAddress(new Uri(Utility.GetUrlEndpoint(endpointBinding.Address.ToString())), identity);
+            endpoint.Address = new EndpointAddress(new Uri(Utility.GetUrlEndpoint(endpoint.Address.ToString())), identity);
 
 
 
@@ -194,7 +194,7 @@ namespace Elvetia.Lanvedor.Services
             // using secure conversation, with an issued token as the first endorsing token of its
             // bootstrap binding. Any other binding shape throws an invalid-cast or out-of-range
             // exception.
-            IssuedSecurityTokenParameters issuerprop = (IssuedSecurityTokenParameters)((SecureConversationSecurityTokenParameters)((SymmetricSecurityBindingElement)((CustomBinding)endpointBinding.Binding).Elements[0]).ProtectionTokenParameters).BootstrapSecurityBindingElement.EndpointSupportingTokenParameters.Endorsing[0];
+            IssuedSecurityTokenParameters issuerprop = (IssuedSecurityTokenParameters)((SecureConversationSecurityTokenParameters)((SymmetricSecurityBindingElement)((CustomBinding)endpoint.Binding).Elements[0]).ProtectionTokenParameters).BootstrapSecurityBindingElement.EndpointSupportingTokenParameters.Endorsing[0];
             DnsEndpointIdentity idp = new DnsEndpointIdentity(Utility.GetServerName());
 
             // The issuer and its metadata endpoint get the same placeholder replacement, but only
@@ -349,15 +349,15 @@ namespace Elvetia.Lanvedor.Services
             // Passing false for validOnly keeps expired and untrusted certificates in the results.
             // FindBySerialNumber compares against the hexadecimal serial string.
             X509Certificate2Collection results = store.Certificates.Find(X509FindType.FindBySerialNumber, SerialNumber, false);
-            X509Certificate2 X509Certificate = null;
+            X509Certificate2 certificate = null;
             if (results.Count > 0)
             {
                 X509Certificate2Enumerator certEnumerator = results.GetEnumerator();
                 certEnumerator.MoveNext();
-                X509Certificate = certEnumerator.Current;
+                certificate = certEnumerator.Current;
             }
             store.Close();
-            return X509Certificate;
+            return certificate;
         }
 
     }
